@@ -4,7 +4,7 @@ SITE=$ROOT/web
 PIDS=()
 
 build() {
-    dotnet build "$ROOT/src/FixedAssets.csproj" -nologo -v q
+    dotnet build "$ROOT/src/FixedAssets.csproj" -nologo -v q && npm ci --prefix "$SITE" --no-audit --no-fund
 }
 
 # start_db DIR: MariaDB on 127.0.0.1:3307 with its data in DIR; a new DIR gets the schema and seed rows.
@@ -35,6 +35,7 @@ pid $run/nginx/nginx.pid;
 error_log $run/nginx/logs/error.log;
 events {}
 http {
+    include /etc/nginx/mime.types;
     access_log $run/nginx/logs/access.log;
     client_body_temp_path $run/nginx/client_body;
     fastcgi_temp_path $run/nginx/fastcgi;
@@ -43,8 +44,10 @@ http {
     scgi_temp_path $run/nginx/scgi;
     server {
         listen 127.0.0.1:8080;
+        charset utf-8;
         root $SITE;
         location = / { return 302 /Module/FixedAssets/Default.aspx; }
+        location ~ ^(/Module/js)?/My97DatePicker/(.*)$ { alias $SITE/node_modules/my97datepicker/\$2; }
         location / {
             include /etc/nginx/fastcgi_params;
             fastcgi_param PATH_INFO "";

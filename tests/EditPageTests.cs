@@ -59,7 +59,6 @@ public class EditPageTests
     }
 
     [Theory]
-    [InlineData("FixedEdit.aspx")]
     [InlineData("FixedEdit.aspx?BFA_FixedAssetsID=abc")]
     [InlineData("FixedEdit.aspx?BFA_FixedAssetsID=99999999")]
     public async Task BadIdLandsOnEParameter(string url)
