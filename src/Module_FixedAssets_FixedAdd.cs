@@ -98,6 +98,12 @@ public class Module_FixedAssets_FixedAdd : CheckPage
     }
     protected void btnAdd_Click(object sender, EventArgs e)
     {
+        Library.BLL.S_UsersBus user = new Library.BLL.S_UsersBus();
+        if (!user.CheckPagePermission("S003M007F001"))
+        {
+            Server.Transfer("~/wrong.aspx");
+            return;
+        }
         Library.BLL.B_FixedAssetsBus fixedAssets = new Library.BLL.B_FixedAssetsBus();
         Library.Model.B_FixedAssetsModel fixModel = new Library.Model.B_FixedAssetsModel();
         fixModel.BFA_ChaiWuBianHao = txtChaiWuBianHao.Text.Trim();

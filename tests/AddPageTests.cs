@@ -62,4 +62,17 @@ public class AddPageTests
         await b.Get("FixedAdd.aspx");
         Assert.Contains("你没有权限访问此页面", b.Text);
     }
+
+    [Fact]
+    public async Task SaveIsRefusedOnceThePermissionIsWithdrawn()
+    {
+        string token = Db.Token();
+        Db.Scalar("insert into S_UserPermission (SUP_UserID, SUP_PageCode) values ('wangwu', 'S003M007F001')");
+        Browser b = await Browser.SignIn("wangwu");
+        await b.Get("FixedAdd.aspx");
+        Db.Scalar("delete from S_UserPermission where SUP_UserID='wangwu'");
+        await b.Submit("btnAdd", ("txtFixedAssetsName", token));
+        Assert.Contains("你没有权限访问此页面", b.Text);
+        Assert.Equal(0L, Db.Scalar("select count(*) from B_FixedAssets where BFA_FixedAssetsName=@p0", token));
+    }
 }

@@ -41,4 +41,30 @@ public class MovePageTests
         await b.Get("FixedMove.aspx?BFA_FixedAssetsID=" + id);
         Assert.Contains("你没有权限访问此页面", b.Text);
     }
+
+    [Fact]
+    public async Task ChangeIsRefusedOnceThePermissionIsWithdrawn()
+    {
+        string token = Db.Token();
+        int id = Db.AddAsset(token, "行政部", "张三", 1, 10m, 5m);
+        Db.Scalar("insert into S_UserPermission (SUP_UserID, SUP_PageCode) values ('wangwu', 'S003M007F006')");
+        Browser b = await Browser.SignIn("wangwu");
+        await b.Get("FixedMove.aspx?BFA_FixedAssetsID=" + id);
+        Db.Scalar("delete from S_UserPermission where SUP_UserID='wangwu'");
+        await b.Submit("btnAdd", ("ddlBuMeng", "技术部"), ("ddlShiYongRen", "王五"), ("txtBianGengWhy", "调岗"));
+        Assert.Contains("你没有权限访问此页面", b.Text);
+        Assert.Equal(0L, Db.Scalar("select count(*) from B_FixedAssetsHistory where BFAH_FixedAssetsNo=@p0", token));
+    }
+
+    [Fact]
+    public async Task BlankChangeDateIsStoredAsToday()
+    {
+        string token = Db.Token();
+        int id = Db.AddAsset(token, "行政部", "张三", 1, 10m, 5m);
+        Browser b = await Browser.SignIn("admin");
+        await b.Get("FixedMove.aspx?BFA_FixedAssetsID=" + id);
+        await b.Submit("btnAdd", ("ddlBuMeng", "技术部"), ("ddlShiYongRen", "王五"), ("txtBianGengTime", ""), ("txtBianGengWhy", "调岗"));
+        Assert.Contains("alert('资产变更成功')", b.Text);
+        Assert.Equal(System.DateTime.Today, Db.Scalar("select date(BFAH_TimeZhuanYi) from B_FixedAssetsHistory where BFAH_FixedAssetsNo=@p0", token));
+    }
 }

@@ -9,10 +9,10 @@ using System.Text;
 public partial class Module_FixedAssets_Default : System.Web.UI.Page
 {
     /// <summary>
-    /// These totals are static, so every request to this page shares them. The footer reads them
-    /// with &lt;%= %&gt; after the latest bindbiao call has set them.
+    /// These totals belong to this request's page. The footer reads them with &lt;%= %&gt; after
+    /// bindbiao has set them.
     /// </summary>
-    public static string totalbishu = "0", totalshuliang = "0", totalyuan = "0", totaljing = "0";
+    public string totalbishu = "0", totalshuliang = "0", totalyuan = "0", totaljing = "0";
     protected void Page_Load(object sender, EventArgs e)
     {
         // The lists are filled only on first load. On postback, view state keeps their items and
@@ -209,6 +209,10 @@ public partial class Module_FixedAssets_Default : System.Web.UI.Page
         {
            ErrBox("");
         }
+        finally
+        {
+            mssqldata.con.Close();
+        }
     }
     protected void Repeater1_ItemDataBound(object sender, RepeaterItemEventArgs e)
     {
@@ -293,8 +297,8 @@ public partial class Module_FixedAssets_Default : System.Web.UI.Page
             SqlDataAdapter sda1 = new SqlDataAdapter(cmd1);
             DataTable dt1 = new DataTable();
             sda1.Fill(dt1);
-            // Every value is copied as a string, so NULLs become "" here, even though the headers
-            // query wraps quantity and value in ISNULL.
+            // Text is copied as a string; numbers and dates are copied as they are, so that a NULL
+            // fits the typed columns of the headers query and is written as an empty cell.
             if (dt1.Rows.Count > 0)
             {
                 for (int jj = 0; jj < dt1.Rows.Count; jj++)
@@ -305,17 +309,17 @@ public partial class Module_FixedAssets_Default : System.Web.UI.Page
                     xrowaa["资产名称"] = dt1.Rows[jj]["BFA_FixedAssetsName"].ToString();
                     xrowaa["规格型号"] = dt1.Rows[jj]["BFA_GuiGeXingHao"].ToString();
                     xrowaa["财务编号"] = dt1.Rows[jj]["BFA_ChaiWuBianHao"].ToString();
-                    xrowaa["数量"] = dt1.Rows[jj]["BFA_ShuLiang"].ToString();
-                    xrowaa["原值"] = dt1.Rows[jj]["BFA_YuanZhi"].ToString();
-                    xrowaa["净值"] = dt1.Rows[jj]["BFA_JingZhi"].ToString();
-                    xrowaa["使用期限"] = dt1.Rows[jj]["BFA_ShiYongQiXian"].ToString();
-                    xrowaa["添加时间"] = dt1.Rows[jj]["BFA_Created"].ToString();
+                    xrowaa["数量"] = dt1.Rows[jj]["BFA_ShuLiang"];
+                    xrowaa["原值"] = dt1.Rows[jj]["BFA_YuanZhi"];
+                    xrowaa["净值"] = dt1.Rows[jj]["BFA_JingZhi"];
+                    xrowaa["使用期限"] = dt1.Rows[jj]["BFA_ShiYongQiXian"];
+                    xrowaa["添加时间"] = dt1.Rows[jj]["BFA_Created"];
                     xrowaa["使用职父部门"] = dt1.Rows[jj]["BMS_DepartmentInfoName"].ToString();
                     xrowaa["使用瀑布"] = dt1.Rows[jj]["BFA_ShiYongPuMeng"].ToString();
                     xrowaa["使用人"] = dt1.Rows[jj]["BFA_ShiYongRen"].ToString();
                     xrowaa["使用情况"] = dt1.Rows[jj]["BFA_ShiYongQingKuang"].ToString();
                     xrowaa["资产级别"] = dt1.Rows[jj]["BFA_FixedAssetsState"].ToString();
-                    xrowaa["投运日期"] = dt1.Rows[jj]["BFA_UsedDate"].ToString();
+                    xrowaa["投运日期"] = dt1.Rows[jj]["BFA_UsedDate"];
                     xrowaa["挂损情况"] = dt1.Rows[jj]["BFA_GuaSunYunXing"].ToString();
                     xrowaa["附件情况"] = dt1.Rows[jj]["BFA_AccessoryState"].ToString();
                     xrowaa["备注"] = dt1.Rows[jj]["BFA_Remark"].ToString();
@@ -381,6 +385,10 @@ public partial class Module_FixedAssets_Default : System.Web.UI.Page
         catch (SqlException sex)
         {
             ErrBox("");
+        }
+        finally
+        {
+            mssqldata.con.Close();
         }
     }
     protected void btnAdd_Click(object sender, EventArgs e)

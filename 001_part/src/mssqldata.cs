@@ -39,7 +39,7 @@ public    class mssqldata
             }
             if (one > 0)
             {
-                warn += one + "EA";
+                warn += one + dw;
             }
         }
         return warn;

@@ -103,6 +103,13 @@ public partial class Module_FixedAssets_FixedMove : CheckPage
     }
     protected void btnAdd_Click(object sender, EventArgs e)
     {
+        S_UsersBus msub = new S_UsersBus();
+        bool isright = msub.CheckPagePermission("S003M007F006");
+        if (isright == false)
+        {
+            Server.Transfer("~/wrong.aspx");
+            return;
+        }
         B_FixedAssetsBus fixedbus = new B_FixedAssetsBus();
         B_FixedAssetsModel fixedmodel = new B_FixedAssetsModel();
         // The asset is taken from the copy kept in ViewState on first load, not reread from the
@@ -130,15 +137,15 @@ public partial class Module_FixedAssets_FixedMove : CheckPage
             hismodel.BFAH_ShuLiang = fixedmodel.BFA_ShuLiang;
             hismodel.BFAH_ShuoMing = fixedmodel.BFA_ShuoMing;
             DateTime aa = DateTime.Now;
-            // On a failed parse TryParse sets aa to DateTime.MinValue, not the earlier
-            // DateTime.Now, so an unparsable date is stored as MinValue.
+            // On a failed parse TryParse sets aa to DateTime.MinValue, so an unparsable date is
+            // stored as the current time instead.
             if (DateTime.TryParse(this.txtBianGengTime.Text.Trim(),out aa))
             {
                 hismodel.BFAH_TimeZhuanYi =Convert.ToDateTime(this.txtBianGengTime.Text.Trim());
             }
             else
             {
-                hismodel.BFAH_TimeZhuanYi = aa;
+                hismodel.BFAH_TimeZhuanYi = DateTime.Now;
             }
             hismodel.BFAH_WhyZhuanYi =this.txtBianGengWhy.Text.Trim();
             // The history keeps the display text of the chosen department and user, not their IDs;
