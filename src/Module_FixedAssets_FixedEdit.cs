@@ -6,7 +6,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using System.Web.Profile;
 using VTSoft.Utility;
 
 public class Module_FixedAssets_FixedEdit : CheckPage
@@ -35,14 +34,6 @@ public class Module_FixedAssets_FixedEdit : CheckPage
     protected Button btnDelete;
     protected Button btnReturn;
 
-    protected DefaultProfile Profile
-    {
-        get { return (DefaultProfile)Context.Profile; }
-    }
-    protected HttpApplication ApplicationInstance
-    {
-        get { return Context.ApplicationInstance; }
-    }
     protected void Page_Load(object sender, EventArgs e)
     {
         if (!IsPostBack)
