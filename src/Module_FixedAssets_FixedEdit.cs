@@ -57,8 +57,7 @@ public class Module_FixedAssets_FixedEdit : CheckPage
                 zichangleibei();
                 zichangzhuankuang();
                 Library.BLL.B_FixedAssetsBus bfa = new Library.BLL.B_FixedAssetsBus();
-                Library.Model.B_FixedAssetsModel temp = new Library.Model.B_FixedAssetsModel();
-                temp = bfa.GetModel(this.BFA_FixedAssetsID);
+                Library.Model.B_FixedAssetsModel temp = bfa.GetModel(this.BFA_FixedAssetsID);
                 if (temp != null)
                 {
                     txtFixedAssetsName.Text = temp.BFA_FixedAssetsName;                    
@@ -251,10 +250,9 @@ public class Module_FixedAssets_FixedEdit : CheckPage
             if (this.BFA_FixedAssetsID != 0)
             {
                 Library.BLL.B_FixedAssetsBus bfa = new Library.BLL.B_FixedAssetsBus();
-                Library.Model.B_FixedAssetsModel fa = new Library.Model.B_FixedAssetsModel();
                 // The record is read before deletion so its name, model, asset number and finance
                 // number can still be written to the log.
-                fa = bfa.GetModel(this.BFA_FixedAssetsID);
+                Library.Model.B_FixedAssetsModel fa = bfa.GetModel(this.BFA_FixedAssetsID);
                 if (fa != null)
                 {
                     bfa.Delete(this.BFA_FixedAssetsID);

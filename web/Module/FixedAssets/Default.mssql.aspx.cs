@@ -33,7 +33,7 @@ public partial class Module_FixedAssets_Default : System.Web.UI.Page
             sda1.Fill(dt1);
             mssqldata.bind_dropdown(ddlBuMeng, dt1, "BMS_DepartmentInfoID", "BMS_DepartmentInfoName");
         }
-        catch (SqlException sex)
+        catch (SqlException)
         {
             ErrBox("");
         }
@@ -50,7 +50,7 @@ public partial class Module_FixedAssets_Default : System.Web.UI.Page
             sda1.Fill(dt1);
             mssqldata.bind_dropdown(ddlShiYongRen, dt1, "BMS_StaffMainInfoID", "BMS_StaffCnName");
         }
-        catch (SqlException sex)
+        catch (SqlException)
         {
             ErrBox("");
         }
@@ -205,7 +205,7 @@ public partial class Module_FixedAssets_Default : System.Web.UI.Page
             Repeater1.DataBind();
             mssqldata.con.Close();
         }
-        catch (SqlException sex)
+        catch (SqlException)
         {
            ErrBox("");
         }
@@ -228,14 +228,12 @@ public partial class Module_FixedAssets_Default : System.Web.UI.Page
     /// </summary>
     protected void btnDaoChu_Click(object sender, EventArgs e)
     {
-        string a = "";
         try
         {
             //zichan
-            string strSQL2;
             // "top 0" returns no rows, only the column layout, so the export table gets its
             // translated column names as headers.
-            strSQL2 = "select top 0 BFA_FixedAssetsNo as 编号,BFA_FixedAssetsName as 资产名称,	BFA_GuiGeXingHao as 规格型号,	BFA_ChaiWuBianHao as 财务编号,ISNULL(BFA_ShuLiang,0) as 数量,ISNULL(BFA_YuanZhi,0) as 原值,	ISNULL(BFA_JingZhi,0) as 净值	,BFA_ShiYongQiXian as 使用期限,	BFA_Created as 添加时间,BMS_DepartmentInfoName as 使用职父部门	,BFA_ShiYongPuMeng as 使用瀑布,BFA_ShiYongRen as 使用人,	BFA_ShiYongQingKuang as 使用情况,BFA_FixedAssetsState as 资产级别,BFA_UsedDate as 投运日期,	BFA_GuaSunYunXing as 挂损情况,BFA_AccessoryState as 附件情况,BFA_Remark as 备注,BFA_Fileshow as 文件说明,BFA_MangBanHao as 盲板号,	BFA_LuoGanHao as 螺杆号,	BFA_Color as 颜色 from BFA_FixedAssets as a left join BFA_TYPE2 as b on a.BFA_TYPE2ID=b.BFA_TYPE2ID left join BMS_DepartmentInfo as c on a.BFA_ShiYongPuMengID=c.BMS_DepartmentInfoID ";
+            string strSQL2 = "select top 0 BFA_FixedAssetsNo as 编号,BFA_FixedAssetsName as 资产名称,	BFA_GuiGeXingHao as 规格型号,	BFA_ChaiWuBianHao as 财务编号,ISNULL(BFA_ShuLiang,0) as 数量,ISNULL(BFA_YuanZhi,0) as 原值,	ISNULL(BFA_JingZhi,0) as 净值	,BFA_ShiYongQiXian as 使用期限,	BFA_Created as 添加时间,BMS_DepartmentInfoName as 使用职父部门	,BFA_ShiYongPuMeng as 使用瀑布,BFA_ShiYongRen as 使用人,	BFA_ShiYongQingKuang as 使用情况,BFA_FixedAssetsState as 资产级别,BFA_UsedDate as 投运日期,	BFA_GuaSunYunXing as 挂损情况,BFA_AccessoryState as 附件情况,BFA_Remark as 备注,BFA_Fileshow as 文件说明,BFA_MangBanHao as 盲板号,	BFA_LuoGanHao as 螺杆号,	BFA_Color as 颜色 from BFA_FixedAssets as a left join BFA_TYPE2 as b on a.BFA_TYPE2ID=b.BFA_TYPE2ID left join BMS_DepartmentInfo as c on a.BFA_ShiYongPuMengID=c.BMS_DepartmentInfoID ";
             DataSet hiu = new DataSet();
             SqlDataAdapter da2 = new SqlDataAdapter(strSQL2, mssqldata.con);
             // This Fill runs before Open. On a closed connection the adapter opens and closes it
@@ -303,8 +301,7 @@ public partial class Module_FixedAssets_Default : System.Web.UI.Page
             {
                 for (int jj = 0; jj < dt1.Rows.Count; jj++)
                 {
-                    DataRow xrowaa;
-                    xrowaa = hiu.Tables["ku"].NewRow();
+                    DataRow xrowaa = hiu.Tables["ku"].NewRow();
                     xrowaa["编号"] = dt1.Rows[jj]["BFA_FixedAssetsNo"].ToString();
                     xrowaa["资产名称"] = dt1.Rows[jj]["BFA_FixedAssetsName"].ToString();
                     xrowaa["规格型号"] = dt1.Rows[jj]["BFA_GuiGeXingHao"].ToString();
@@ -334,7 +331,7 @@ public partial class Module_FixedAssets_Default : System.Web.UI.Page
            
             mssqldata.con.Close();
             //导出
-            string filename = "资产统计-" + DateTime.Now.ToString() + "";
+            string filename = "资产统计-" + DateTime.Now.ToString();
             try
             {
                 // Clearing first drops any page output already buffered, so only the exported text
@@ -378,11 +375,11 @@ public partial class Module_FixedAssets_Default : System.Web.UI.Page
                 // after the file.
                 Response.End();
             }
-            catch (Exception ee)
+            catch (Exception)
             {
             }
         }
-        catch (SqlException sex)
+        catch (SqlException)
         {
             ErrBox("");
         }
@@ -398,7 +395,7 @@ public partial class Module_FixedAssets_Default : System.Web.UI.Page
             // Leaves this page for the registration form. No filter state is passed along.
             Response.Redirect("FixedAdd.aspx");
         }
-        catch (SqlException sex)
+        catch (SqlException)
         {
             ErrBox("");
         }

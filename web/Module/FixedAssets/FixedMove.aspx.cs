@@ -38,8 +38,7 @@ public partial class Module_FixedAssets_FixedMove : CheckPage
                 BindDepart();
                 BindUsers();
                 B_FixedAssetsBus fixedbus = new B_FixedAssetsBus();
-                B_FixedAssetsModel fixedmodel = new B_FixedAssetsModel();
-                fixedmodel = fixedbus.GetModel(BFA_FixedAssetsID);
+                B_FixedAssetsModel fixedmodel = fixedbus.GetModel(BFA_FixedAssetsID);
                 if (fixedmodel != null)
                 {
                     this.txtFixedAssetsName.Text = fixedmodel.BFA_FixedAssetsName;
@@ -111,10 +110,9 @@ public partial class Module_FixedAssets_FixedMove : CheckPage
             return;
         }
         B_FixedAssetsBus fixedbus = new B_FixedAssetsBus();
-        B_FixedAssetsModel fixedmodel = new B_FixedAssetsModel();
         // The asset is taken from the copy kept in ViewState on first load, not reread from the
         // database, so the history and update use the values shown when the page opened.
-        fixedmodel = (B_FixedAssetsModel)ViewState["temp"];
+        B_FixedAssetsModel fixedmodel = (B_FixedAssetsModel)ViewState["temp"];
         if (fixedmodel != null)
         {
             //新增历史记录
@@ -168,8 +166,6 @@ public partial class Module_FixedAssets_FixedMove : CheckPage
             logmodel.SL_UserID = User.Identity.Name;
             logbus.Add(logmodel);
             //更新主记录
-           
-            fixedmodel= (B_FixedAssetsModel)ViewState["temp"];
             fixedmodel.BFA_CunFanWeiZhi = hismodel.BFAH_XinWeiZhi;
             fixedmodel.BFA_ShiYongPuMeng = hismodel.BFAH_XinShiYongPuMeng;
             fixedmodel.BFA_ShiYongRen = hismodel.BFAH_XinShiYongRen;

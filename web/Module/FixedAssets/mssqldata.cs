@@ -64,7 +64,7 @@ public    class mssqldata
             }
             a.DataBind();
         }
-        catch (SqlException sex)
+        catch (SqlException)
         {
         }
     }
