@@ -57,31 +57,31 @@ public class Module_FixedAssets_FixedEdit : CheckPage
                 zichangleibei();
                 zichangzhuankuang();
                 Library.BLL.B_FixedAssetsBus bfa = new Library.BLL.B_FixedAssetsBus();
-                Library.Model.B_FixedAssetsModel temp = bfa.GetModel(this.BFA_FixedAssetsID);
-                if (temp != null)
+                Library.Model.B_FixedAssetsModel fixedmodel = bfa.GetModel(this.BFA_FixedAssetsID);
+                if (fixedmodel != null)
                 {
-                    txtFixedAssetsName.Text = temp.BFA_FixedAssetsName;                    
-                    txtBFA_ShuoMing.Text = temp.BFA_ShuoMing;
-                    txtChaiWuBianHao.Text = temp.BFA_ChaiWuBianHao;
-                    txtCunFanWeiZhi.Text = temp.BFA_CunFanWeiZhi;                    
-                    txtFixedAssetsNo.Text = temp.BFA_FixedAssetsNo;
-                    txtGouJianRiQi.Text = temp.BFA_GouJianRiQi.ToShortDateString();
-                    txtGuiGeXingHao.Text = temp.BFA_GuiGeXingHao;
-                    txtJingZhi.Text = temp.BFA_JingZhi.ToString();
-                    txtShiYongNianXian.Text = temp.BFA_ShiYongNianXian.ToString();
-                    txtShuLiang.Text = temp.BFA_ShuLiang.ToString();
-                    txtYuanZhi.Text = temp.BFA_YuanZhi.ToString();
+                    txtFixedAssetsName.Text = fixedmodel.BFA_FixedAssetsName;                    
+                    txtBFA_ShuoMing.Text = fixedmodel.BFA_ShuoMing;
+                    txtChaiWuBianHao.Text = fixedmodel.BFA_ChaiWuBianHao;
+                    txtCunFanWeiZhi.Text = fixedmodel.BFA_CunFanWeiZhi;                    
+                    txtFixedAssetsNo.Text = fixedmodel.BFA_FixedAssetsNo;
+                    txtGouJianRiQi.Text = fixedmodel.BFA_GouJianRiQi.ToShortDateString();
+                    txtGuiGeXingHao.Text = fixedmodel.BFA_GuiGeXingHao;
+                    txtJingZhi.Text = fixedmodel.BFA_JingZhi.ToString();
+                    txtShiYongNianXian.Text = fixedmodel.BFA_ShiYongNianXian.ToString();
+                    txtShuLiang.Text = fixedmodel.BFA_ShuLiang.ToString();
+                    txtYuanZhi.Text = fixedmodel.BFA_YuanZhi.ToString();
                     // Setting SelectedValue to a value absent from the list throws, so the stored
                     // department, user, type and status must match an entry bound above.
-                    ddlBuMeng.SelectedValue = temp.BFA_ShiYongPuMeng;
-                    ddlShiYongRen.SelectedValue = temp.BFA_ShiYongRen;
-                    ddlZiChangLeiBei.SelectedValue = temp.BFA_FixedAssetsType;
-                    ddlZiChangZhuanKuang.SelectedValue = temp.BFA_ShiYongQingKuang;
-                    litcreate.Text = "[" + temp.BFA_CreatedBy + "]" + temp.BFA_Created.ToString();
-                    litupdate.Text = "[" + temp.BFA_ModifiedBy + "]" + temp.BFA_Modified.ToString();
+                    ddlBuMeng.SelectedValue = fixedmodel.BFA_ShiYongPuMeng;
+                    ddlShiYongRen.SelectedValue = fixedmodel.BFA_ShiYongRen;
+                    ddlZiChangLeiBei.SelectedValue = fixedmodel.BFA_FixedAssetsType;
+                    ddlZiChangZhuanKuang.SelectedValue = fixedmodel.BFA_ShiYongQingKuang;
+                    litcreate.Text = "[" + fixedmodel.BFA_CreatedBy + "]" + fixedmodel.BFA_Created.ToString();
+                    litupdate.Text = "[" + fixedmodel.BFA_ModifiedBy + "]" + fixedmodel.BFA_Modified.ToString();
                     // When the asset number already exists, department, user and storage location
                     // are locked, so a save writes back the values shown on first load.
-                    if (bfa.Exists(temp.BFA_FixedAssetsNo))
+                    if (bfa.Exists(fixedmodel.BFA_FixedAssetsNo))
                     {
                         ddlBuMeng.Enabled = false;
                         ddlShiYongRen.Enabled = false;
@@ -90,7 +90,7 @@ public class Module_FixedAssets_FixedEdit : CheckPage
                     // The loaded record is kept in view state so the save handler updates this
                     // same object and keeps fields the form does not show; without it the save
                     // handler would cast null and fail.
-                    ViewState["temp"] = temp;                 
+                    ViewState["temp"] = fixedmodel;                 
                     
                 }
                 else
@@ -173,68 +173,68 @@ public class Module_FixedAssets_FixedEdit : CheckPage
         Library.BLL.B_FixedAssetsBus bfa = new Library.BLL.B_FixedAssetsBus();        
         // Only view state from the first load feeds the save; after the save the script reloads
         // the page to read the record afresh.
-        Library.Model.B_FixedAssetsModel temp = (Library.Model.B_FixedAssetsModel)ViewState["temp"];
+        Library.Model.B_FixedAssetsModel fixedmodel = (Library.Model.B_FixedAssetsModel)ViewState["temp"];
 
-        temp.BFA_ChaiWuBianHao = txtChaiWuBianHao.Text.Trim();
-        temp.BFA_CunFanWeiZhi = txtCunFanWeiZhi.Text.Trim();
-        temp.BFA_FixedAssetsName = txtFixedAssetsName.Text.Trim();
+        fixedmodel.BFA_ChaiWuBianHao = txtChaiWuBianHao.Text.Trim();
+        fixedmodel.BFA_CunFanWeiZhi = txtCunFanWeiZhi.Text.Trim();
+        fixedmodel.BFA_FixedAssetsName = txtFixedAssetsName.Text.Trim();
         // The saved values are the selected items' text; each list is filled with the same string
         // as text and value, so this matches what load selects by value.
-        temp.BFA_FixedAssetsType = ddlZiChangLeiBei.SelectedItem.Text;
+        fixedmodel.BFA_FixedAssetsType = ddlZiChangLeiBei.SelectedItem.Text;
         DateTime tmp = System.DateTime.Now;
         // A date that does not parse is replaced by the current time instead of failing; the
         // parsed value in tmp is unused and the text is converted again.
         if (DateTime.TryParse(txtGouJianRiQi.Text.Trim(), out tmp))
         {
-            temp.BFA_GouJianRiQi = Convert.ToDateTime(txtGouJianRiQi.Text.Trim());
+            fixedmodel.BFA_GouJianRiQi = Convert.ToDateTime(txtGouJianRiQi.Text.Trim());
         }
         else
         {
-            temp.BFA_GouJianRiQi = System.DateTime.Now;
+            fixedmodel.BFA_GouJianRiQi = System.DateTime.Now;
         }
-        temp.BFA_GuiGeXingHao = txtGuiGeXingHao.Text.Trim();
+        fixedmodel.BFA_GuiGeXingHao = txtGuiGeXingHao.Text.Trim();
         // Blank amounts become 0, but non-blank text that is not a number makes Convert throw and
         // the save stops.
         if (txtJingZhi.Text.Trim().Length > 0)
         {
-            temp.BFA_JingZhi = Convert.ToDecimal(txtJingZhi.Text.Trim());
+            fixedmodel.BFA_JingZhi = Convert.ToDecimal(txtJingZhi.Text.Trim());
         }
         else
         {
-            temp.BFA_JingZhi = 0;
+            fixedmodel.BFA_JingZhi = 0;
         }
         if (txtYuanZhi.Text.Trim().Length > 0)
         {
-            temp.BFA_YuanZhi = Convert.ToDecimal(txtYuanZhi.Text.Trim());
+            fixedmodel.BFA_YuanZhi = Convert.ToDecimal(txtYuanZhi.Text.Trim());
         }
         else
         {
-            temp.BFA_YuanZhi = 0;
+            fixedmodel.BFA_YuanZhi = 0;
         }
-        temp.BFA_Modified = System.DateTime.Now;        
-        temp.BFA_ModifiedBy = User.Identity.Name;
+        fixedmodel.BFA_Modified = System.DateTime.Now;        
+        fixedmodel.BFA_ModifiedBy = User.Identity.Name;
         // A blank service life or quantity falls back to 1, not 0.
         if (txtShiYongNianXian.Text.Trim().Length > 0)
         {
-            temp.BFA_ShiYongNianXian = Convert.ToInt32(txtShiYongNianXian.Text.Trim());
+            fixedmodel.BFA_ShiYongNianXian = Convert.ToInt32(txtShiYongNianXian.Text.Trim());
         }
         else
         {
-            temp.BFA_ShiYongNianXian = 1;
+            fixedmodel.BFA_ShiYongNianXian = 1;
         }
-        temp.BFA_ShiYongPuMeng = ddlBuMeng.SelectedItem.Text;
-        temp.BFA_ShiYongQingKuang = ddlZiChangZhuanKuang.SelectedItem.Text;
-        temp.BFA_ShiYongRen = ddlShiYongRen.SelectedItem.Text;
+        fixedmodel.BFA_ShiYongPuMeng = ddlBuMeng.SelectedItem.Text;
+        fixedmodel.BFA_ShiYongQingKuang = ddlZiChangZhuanKuang.SelectedItem.Text;
+        fixedmodel.BFA_ShiYongRen = ddlShiYongRen.SelectedItem.Text;
         if (txtShuLiang.Text.Trim().Length > 0)
         {
-            temp.BFA_ShuLiang = Convert.ToInt32(txtShuLiang.Text.Trim());
+            fixedmodel.BFA_ShuLiang = Convert.ToInt32(txtShuLiang.Text.Trim());
         }
         else
         {
-            temp.BFA_ShuLiang = 1;
+            fixedmodel.BFA_ShuLiang = 1;
         }
-        temp.BFA_ShuoMing = txtBFA_ShuoMing.Text.Trim();
-        bfa.Update(temp);
+        fixedmodel.BFA_ShuoMing = txtBFA_ShuoMing.Text.Trim();
+        bfa.Update(fixedmodel);
         ClientScript.RegisterStartupScript(Page.GetType(), "", "<script>alert('保存成功');window.location.href='FixedEdit.aspx?BFA_FixedAssetsID=" + this.BFA_FixedAssetsID + "';</script>");
     }
     protected void btnReturn_Click(object sender, EventArgs e)

@@ -73,8 +73,8 @@ public partial class Module_FixedAssets_Default : CheckPage
     /// </summary>
     protected void BindUsers()
     {
-        Library.BLL.S_UsersBus fuck = new Library.BLL.S_UsersBus();
-        DataSet da = fuck.GetAllList();
+        Library.BLL.S_UsersBus user = new Library.BLL.S_UsersBus();
+        DataSet da = user.GetAllList();
         ddlShiYongRen.Items.Add(new ListItem("全 部", ""));
         foreach (DataRow dr in da.Tables[0].Rows)
         {
@@ -138,11 +138,11 @@ public partial class Module_FixedAssets_Default : CheckPage
         {
             // ToString() uses the server's current culture, so the database must read the
             // resulting date text in that same format.
-            string bb = Convert.ToDateTime(txtStartTime.Text).ToString();
+            string start = Convert.ToDateTime(txtStartTime.Text).ToString();
             // The end date is pushed to 23:59:59 so the whole end day is included. For example,
             // 2020-3-5 becomes "2020-3-5 23:59:59". The start date keeps its time of 00:00:00.
-            string cc = Convert.ToDateTime(txtEndTime.Text).Year + "-" + Convert.ToDateTime(txtEndTime.Text).Month + "-" + Convert.ToDateTime(txtEndTime.Text).Day + " 23:59:59";
-            sqlwhere += " and (BFA_Created between  '" + bb + "' and '" + cc + "' )";
+            string end = Convert.ToDateTime(txtEndTime.Text).Year + "-" + Convert.ToDateTime(txtEndTime.Text).Month + "-" + Convert.ToDateTime(txtEndTime.Text).Day + " 23:59:59";
+            sqlwhere += " and (BFA_Created between  '" + start + "' and '" + end + "' )";
 
         }
 
@@ -159,8 +159,8 @@ public partial class Module_FixedAssets_Default : CheckPage
     }
     protected void btnDaoChu_Click(object sender, EventArgs e)
     {
-        Library.BLL.S_UsersBus buspp = new Library.BLL.S_UsersBus();
-        if (buspp.CheckPagePermission("S003M007F005"))
+        Library.BLL.S_UsersBus user = new Library.BLL.S_UsersBus();
+        if (user.CheckPagePermission("S003M007F005"))
         {
             Library.BLL.B_FixedAssetsBus fix = new Library.BLL.B_FixedAssetsBus();
             // This clause repeats the one in DataListBind. A change to one filter must be made in
@@ -201,9 +201,9 @@ public partial class Module_FixedAssets_Default : CheckPage
             }
             if (txtEndTime.Text != "" && txtStartTime.Text != "")
             {
-                string bb = Convert.ToDateTime(txtStartTime.Text).ToString();
-                string cc = Convert.ToDateTime(txtEndTime.Text).Year + "-" + Convert.ToDateTime(txtEndTime.Text).Month + "-" + Convert.ToDateTime(txtEndTime.Text).Day + " 23:59:59";
-                sqlwhere += " and (BFA_Created between  '" + bb + "' and '" + cc + "' )";
+                string start = Convert.ToDateTime(txtStartTime.Text).ToString();
+                string end = Convert.ToDateTime(txtEndTime.Text).Year + "-" + Convert.ToDateTime(txtEndTime.Text).Month + "-" + Convert.ToDateTime(txtEndTime.Text).Day + " 23:59:59";
+                sqlwhere += " and (BFA_Created between  '" + start + "' and '" + end + "' )";
 
             }
 
@@ -213,8 +213,8 @@ public partial class Module_FixedAssets_Default : CheckPage
             // The limit is strict: 49,999 rows export, while 50,000 or more show an alert instead.
             if (dt.Rows.Count < 50000)
             {
-                gudingzichanghuizong ax = new gudingzichanghuizong();
-                ax.ExportDataSetToExcel(sqlwhere);
+                gudingzichanghuizong export = new gudingzichanghuizong();
+                export.ExportDataSetToExcel(sqlwhere);
             }
             else
             {

@@ -234,11 +234,11 @@ public partial class Module_FixedAssets_Default : System.Web.UI.Page
             // "top 0" returns no rows, only the column layout, so the export table gets its
             // translated column names as headers.
             string strSQL2 = "select top 0 BFA_FixedAssetsNo as 编号,BFA_FixedAssetsName as 资产名称,	BFA_GuiGeXingHao as 规格型号,	BFA_ChaiWuBianHao as 财务编号,ISNULL(BFA_ShuLiang,0) as 数量,ISNULL(BFA_YuanZhi,0) as 原值,	ISNULL(BFA_JingZhi,0) as 净值	,BFA_ShiYongQiXian as 使用期限,	BFA_Created as 添加时间,BMS_DepartmentInfoName as 使用职父部门	,BFA_ShiYongPuMeng as 使用瀑布,BFA_ShiYongRen as 使用人,	BFA_ShiYongQingKuang as 使用情况,BFA_FixedAssetsState as 资产级别,BFA_UsedDate as 投运日期,	BFA_GuaSunYunXing as 挂损情况,BFA_AccessoryState as 附件情况,BFA_Remark as 备注,BFA_Fileshow as 文件说明,BFA_MangBanHao as 盲板号,	BFA_LuoGanHao as 螺杆号,	BFA_Color as 颜色 from BFA_FixedAssets as a left join BFA_TYPE2 as b on a.BFA_TYPE2ID=b.BFA_TYPE2ID left join BMS_DepartmentInfo as c on a.BFA_ShiYongPuMengID=c.BMS_DepartmentInfoID ";
-            DataSet hiu = new DataSet();
+            DataSet export = new DataSet();
             SqlDataAdapter da2 = new SqlDataAdapter(strSQL2, mssqldata.con);
             // This Fill runs before Open. On a closed connection the adapter opens and closes it
             // by itself.
-            da2.Fill(hiu, "ku");
+            da2.Fill(export, "ku");
             //不循环类别
             mssqldata.con.Open();
             string sql1 = "select BFA_FixedAssetsNo,BFA_FixedAssetsName,BFA_GuiGeXingHao,BFA_ChaiWuBianHao,BFA_ShuLiang,BFA_YuanZhi,BFA_JingZhi,BFA_ShiYongQiXian,BFA_Created,BMS_DepartmentInfoName,BFA_ShiYongPuMeng,BFA_ShiYongRen,BFA_ShiYongQingKuang,BFA_FixedAssetsState,BFA_UsedDate,BFA_GuaSunYunXing,BFA_AccessoryState,BFA_Remark,BFA_Fileshow,BFA_MangBanHao,BFA_LuoGanHao,BFA_Color from BFA_FixedAssets as a left join BFA_TYPE2 as b on a.BFA_TYPE2ID=b.BFA_TYPE2ID left join BMS_DepartmentInfo as c on a.BFA_ShiYongPuMengID=c.BMS_DepartmentInfoID where 1=1 ";
@@ -301,30 +301,30 @@ public partial class Module_FixedAssets_Default : System.Web.UI.Page
             {
                 for (int jj = 0; jj < dt1.Rows.Count; jj++)
                 {
-                    DataRow xrowaa = hiu.Tables["ku"].NewRow();
-                    xrowaa["编号"] = dt1.Rows[jj]["BFA_FixedAssetsNo"].ToString();
-                    xrowaa["资产名称"] = dt1.Rows[jj]["BFA_FixedAssetsName"].ToString();
-                    xrowaa["规格型号"] = dt1.Rows[jj]["BFA_GuiGeXingHao"].ToString();
-                    xrowaa["财务编号"] = dt1.Rows[jj]["BFA_ChaiWuBianHao"].ToString();
-                    xrowaa["数量"] = dt1.Rows[jj]["BFA_ShuLiang"];
-                    xrowaa["原值"] = dt1.Rows[jj]["BFA_YuanZhi"];
-                    xrowaa["净值"] = dt1.Rows[jj]["BFA_JingZhi"];
-                    xrowaa["使用期限"] = dt1.Rows[jj]["BFA_ShiYongQiXian"];
-                    xrowaa["添加时间"] = dt1.Rows[jj]["BFA_Created"];
-                    xrowaa["使用职父部门"] = dt1.Rows[jj]["BMS_DepartmentInfoName"].ToString();
-                    xrowaa["使用瀑布"] = dt1.Rows[jj]["BFA_ShiYongPuMeng"].ToString();
-                    xrowaa["使用人"] = dt1.Rows[jj]["BFA_ShiYongRen"].ToString();
-                    xrowaa["使用情况"] = dt1.Rows[jj]["BFA_ShiYongQingKuang"].ToString();
-                    xrowaa["资产级别"] = dt1.Rows[jj]["BFA_FixedAssetsState"].ToString();
-                    xrowaa["投运日期"] = dt1.Rows[jj]["BFA_UsedDate"];
-                    xrowaa["挂损情况"] = dt1.Rows[jj]["BFA_GuaSunYunXing"].ToString();
-                    xrowaa["附件情况"] = dt1.Rows[jj]["BFA_AccessoryState"].ToString();
-                    xrowaa["备注"] = dt1.Rows[jj]["BFA_Remark"].ToString();
-                    xrowaa["文件说明"] = dt1.Rows[jj]["BFA_Fileshow"].ToString();
-                    xrowaa["盲板号"] = dt1.Rows[jj]["BFA_MangBanHao"].ToString();
-                    xrowaa["螺杆号"] = dt1.Rows[jj]["BFA_LuoGanHao"].ToString();
-                    xrowaa["颜色"] = dt1.Rows[jj]["BFA_Color"].ToString();
-                    hiu.Tables["ku"].Rows.Add(xrowaa);
+                    DataRow row = export.Tables["ku"].NewRow();
+                    row["编号"] = dt1.Rows[jj]["BFA_FixedAssetsNo"].ToString();
+                    row["资产名称"] = dt1.Rows[jj]["BFA_FixedAssetsName"].ToString();
+                    row["规格型号"] = dt1.Rows[jj]["BFA_GuiGeXingHao"].ToString();
+                    row["财务编号"] = dt1.Rows[jj]["BFA_ChaiWuBianHao"].ToString();
+                    row["数量"] = dt1.Rows[jj]["BFA_ShuLiang"];
+                    row["原值"] = dt1.Rows[jj]["BFA_YuanZhi"];
+                    row["净值"] = dt1.Rows[jj]["BFA_JingZhi"];
+                    row["使用期限"] = dt1.Rows[jj]["BFA_ShiYongQiXian"];
+                    row["添加时间"] = dt1.Rows[jj]["BFA_Created"];
+                    row["使用职父部门"] = dt1.Rows[jj]["BMS_DepartmentInfoName"].ToString();
+                    row["使用瀑布"] = dt1.Rows[jj]["BFA_ShiYongPuMeng"].ToString();
+                    row["使用人"] = dt1.Rows[jj]["BFA_ShiYongRen"].ToString();
+                    row["使用情况"] = dt1.Rows[jj]["BFA_ShiYongQingKuang"].ToString();
+                    row["资产级别"] = dt1.Rows[jj]["BFA_FixedAssetsState"].ToString();
+                    row["投运日期"] = dt1.Rows[jj]["BFA_UsedDate"];
+                    row["挂损情况"] = dt1.Rows[jj]["BFA_GuaSunYunXing"].ToString();
+                    row["附件情况"] = dt1.Rows[jj]["BFA_AccessoryState"].ToString();
+                    row["备注"] = dt1.Rows[jj]["BFA_Remark"].ToString();
+                    row["文件说明"] = dt1.Rows[jj]["BFA_Fileshow"].ToString();
+                    row["盲板号"] = dt1.Rows[jj]["BFA_MangBanHao"].ToString();
+                    row["螺杆号"] = dt1.Rows[jj]["BFA_LuoGanHao"].ToString();
+                    row["颜色"] = dt1.Rows[jj]["BFA_Color"].ToString();
+                    export.Tables["ku"].Rows.Add(row);
                 }
             }
           
@@ -346,7 +346,7 @@ public partial class Module_FixedAssets_Default : System.Web.UI.Page
                 string colHeaders = string.Empty;
                 string ls_item = string.Empty;
                 //创建一个表对象
-                DataTable dt = hiu.Tables["ku"];
+                DataTable dt = export.Tables["ku"];
                 //获取列名
                 foreach (DataColumn c_item in dt.Columns)
                 {

@@ -26,10 +26,10 @@ public partial class Module_FixedAssets_FixedMove : CheckPage
             // from view state.
             if (BFA_FixedAssetsID != 0)
             {
-                S_UsersBus msub = new S_UsersBus();
+                S_UsersBus user = new S_UsersBus();
                 // Users without this page permission are sent away before any asset data is
                 // loaded.
-                bool isright = msub.CheckPagePermission("S003M007F006");
+                bool isright = user.CheckPagePermission("S003M007F006");
                 if (isright == false)
                 {
                     Server.Transfer("~/wrong.aspx");
@@ -73,11 +73,11 @@ public partial class Module_FixedAssets_FixedMove : CheckPage
     }
     protected void DataListBind(string bianhao)
     {
-        B_FixedAssetsHistoryBus ope = new B_FixedAssetsHistoryBus();
+        B_FixedAssetsHistoryBus hisbus = new B_FixedAssetsHistoryBus();
         // Single quotes are doubled before the number is put into the filter text; a null number
         // matches an empty one. Newest history rows come first.
         string strWhere = " BFAH_FixedAssetsNo='"+(bianhao ?? "").Replace("'", "''")+"' order by BFAH_FixedAssetsID desc ";
-        DataSet ds = ope.GetListSimple(strWhere);
+        DataSet ds = hisbus.GetListSimple(strWhere);
         this.Repeater1.DataSource = ds;
         this.Repeater1.DataBind();
     }
@@ -85,8 +85,8 @@ public partial class Module_FixedAssets_FixedMove : CheckPage
     {
         S_DepartmentBus departbus = new S_DepartmentBus();
         // An empty filter string is passed to request every department.
-        DataSet diaodu = departbus.GetList("");
-        foreach (DataRow dr in diaodu.Tables[0].Rows)
+        DataSet ds = departbus.GetList("");
+        foreach (DataRow dr in ds.Tables[0].Rows)
         {
             ddlBuMeng.Items.Add(new ListItem(dr["SD_DepName"].ToString(), dr["SD_DepID"].ToString()));
         }
@@ -94,16 +94,16 @@ public partial class Module_FixedAssets_FixedMove : CheckPage
     protected void BindUsers()
     {
         S_UsersBus usersbus = new S_UsersBus();
-        DataSet diaodu = usersbus.GetAllList();
-        foreach (DataRow dr in diaodu.Tables[0].Rows)
+        DataSet ds = usersbus.GetAllList();
+        foreach (DataRow dr in ds.Tables[0].Rows)
         {
             ddlShiYongRen.Items.Add(new ListItem(dr["SU_RealName"].ToString(), dr["SU_UserID"].ToString()));
         }
     }
     protected void btnAdd_Click(object sender, EventArgs e)
     {
-        S_UsersBus msub = new S_UsersBus();
-        bool isright = msub.CheckPagePermission("S003M007F006");
+        S_UsersBus user = new S_UsersBus();
+        bool isright = user.CheckPagePermission("S003M007F006");
         if (isright == false)
         {
             Server.Transfer("~/wrong.aspx");
@@ -134,10 +134,10 @@ public partial class Module_FixedAssets_FixedMove : CheckPage
             hismodel.BFAH_ShiYongRen = fixedmodel.BFA_ShiYongRen;
             hismodel.BFAH_ShuLiang = fixedmodel.BFA_ShuLiang;
             hismodel.BFAH_ShuoMing = fixedmodel.BFA_ShuoMing;
-            DateTime aa = DateTime.Now;
-            // On a failed parse TryParse sets aa to DateTime.MinValue, so an unparsable date is
+            DateTime time = DateTime.Now;
+            // On a failed parse TryParse sets time to DateTime.MinValue, so an unparsable date is
             // stored as the current time instead.
-            if (DateTime.TryParse(this.txtBianGengTime.Text.Trim(),out aa))
+            if (DateTime.TryParse(this.txtBianGengTime.Text.Trim(),out time))
             {
                 hismodel.BFAH_TimeZhuanYi =Convert.ToDateTime(this.txtBianGengTime.Text.Trim());
             }

@@ -15,54 +15,55 @@ public    class mssqldata
     /// </summary>
     public static string valuenewstring(string dw, int shu)
     {
-        string warn = "";
-        int one, two, three = 0;
+        string text = "";
+        int rest, hundreds, thousands = 0;
         // An empty unit falls back to "EA".
         if (dw == "")
         {
             dw = "EA";
         }
-        three = shu / 1000;
-        two = (shu - three * 1000) / 100;
-        one = shu - three * 1000 - two * 100;
-        if (one == 0 && two == 0 && three == 0)
+        thousands = shu / 1000;
+        hundreds = (shu - thousands * 1000) / 100;
+        rest = shu - thousands * 1000 - hundreds * 100;
+        if (rest == 0 && hundreds == 0 && thousands == 0)
         { }
         else if (shu > 0)
         {
-            if (three > 0)
+            if (thousands > 0)
             {
-                warn += three + "M";
+                text += thousands + "M";
             }
-            if (two > 0)
+            if (hundreds > 0)
             {
-                warn += two + "C";
+                text += hundreds + "C";
             }
-            if (one > 0)
+            if (rest > 0)
             {
-                warn += one + dw;
+                text += rest + dw;
             }
         }
-        return warn;
+        return text;
     }
     /// <summary>
-    /// Fills a with one row per row of b, using column c as the value and column d as the text.
+    /// Fills list with one row per row of table, using column valueField as the value and column
+    /// textField as the text.
     /// </summary>
-    public static void bind_dropdown(DropDownList a, DataTable b, string c, string d)
+    public static void bind_dropdown(DropDownList list, DataTable table, string valueField, string textField)
     {
 
         try
         {
-            a.Items.Clear();
+            list.Items.Clear();
             // The blank first item has the value "", which callers read as "no filter".
-            a.Items.Add(new ListItem("", ""));
-            if (b.Rows.Count > 0)
+            list.Items.Add(new ListItem("", ""));
+            if (table.Rows.Count > 0)
             {
-                for (int i = 0; i < b.Rows.Count; i++)
+                for (int i = 0; i < table.Rows.Count; i++)
                 {
-                    a.Items.Add(new ListItem(b.Rows[i][d].ToString(), b.Rows[i][c].ToString()));
+                    list.Items.Add(new ListItem(table.Rows[i][textField].ToString(), table.Rows[i][valueField].ToString()));
                 }
             }
-            a.DataBind();
+            list.DataBind();
         }
         catch (SqlException)
         {
